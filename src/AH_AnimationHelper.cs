@@ -254,7 +254,7 @@ using UnityEngine;
 		
 		if (!guns && hasRotatableGuns){
 			hasRotatableGuns=false;
-			Debug.Log("AH-1: "+name+ " –  won't rotate guns – manually attach the transform of the Gun Pod in the Inspector.");
+			Debug.Log("AH-1: "+name+ " –  won't rotate guns – manually attach the transform of the Guns in the Inspector.");
 		}
 		
 		if (!pilotWindow && hasRotatableWindows){

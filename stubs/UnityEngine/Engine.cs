@@ -1,0 +1,43 @@
+// Plain stand-in for the Unity engine's player loop, which the example and the tests call in its place.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine{
+
+	public static class Engine{
+
+		// Posts a mouse click at a screen point (origin top left) for the next frame's panel.
+		public static void Click(float x, float y){
+			GUI.click = (x, y);
+		}
+
+		// Awake, Start, Update, then OnGUI on the behaviours active at the frame's start.
+		public static void Frame(float deltaTime){
+			Time.deltaTime	= deltaTime;
+			Time.time		+= deltaTime;
+			List<MonoBehaviour> live = GameObject.all.Where(o => o.activeSelf).SelectMany(o => o.behaviours).ToList();
+			foreach (MonoBehaviour behaviour in live)
+				if (behaviour.gameObject.activeSelf)
+					behaviour.Wake();
+			foreach (MonoBehaviour behaviour in live)
+				if (behaviour.gameObject.activeSelf && !behaviour.started){
+					behaviour.started = true;
+					behaviour.Send("Start");
+				}
+			foreach (MonoBehaviour behaviour in live)
+				if (behaviour.gameObject.activeSelf)
+					behaviour.Send("Update");
+			GUI.drawn.Clear();
+			foreach (MonoBehaviour behaviour in live)
+				if (behaviour.gameObject.activeSelf)
+					behaviour.Send("OnGUI");
+			GUI.click = null;
+		}
+
+		// Drops every object and starts the clock again, for a new scene.
+		public static void Reset(){
+			GameObject.all.Clear();
+			Time.time = 0;
+		}
+	}
+}
