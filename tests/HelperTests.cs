@@ -12,32 +12,15 @@ public class HelperTests{
 
 	public HelperTests(){
 		Engine.Reset();
-		GameObject body = new GameObject("AH_Army");
-		helper						= body.AddComponent<AH_AnimationHelper>();
-		helper.mainRotor			= Part("Main Rotor", body.transform);
-		helper.tailRotor			= Part("Tail Rotor", body.transform);
-		helper.gunPod				= Part("Gun Pod", body.transform);
-		helper.guns					= Part("Guns", helper.gunPod);
-		helper.pilotWindow			= Part("Pilot Door", body.transform);
-		helper.gunnerWindow			= Part("Gunner Door", body.transform);
-		helper.helicopterSound		= body.AddComponent<AudioSource>();
-		helper.exhaustParticles		= body.AddComponent<ParticleSystem>();
-		helper.hasRotatableGuns		= true;
-		helper.hasRotatableWindows	= true;
+		helper = Scene.Helicopter("AH_Army", null);
 	}
 
-	private static Transform Part(string name, Transform parent){
-		Transform part = new GameObject(name).transform;
-		part.parent = parent;
-		return part;
-	}
-
+	// Runs the frames and returns what they logged.
 	internal static string Run(float seconds){
 		StringWriter log = new StringWriter();
 		TextWriter console = Console.Out;
 		Console.SetOut(log);
-		for (int i = 0; i < Math.Round(seconds * 60); i++)
-			Engine.Frame(1 / 60f);
+		Scene.Run(seconds);
 		Console.SetOut(console);
 		return log.ToString();
 	}

@@ -77,7 +77,9 @@ namespace UnityEngine{
 
 		private static float Wrap(float degrees){
 			degrees %= 360;
-			return degrees < 0 ? degrees + 360 : degrees;
+			if (degrees < 0)
+				degrees += 360;
+			return degrees == 0 ? 0 : degrees;
 		}
 	}
 }
