@@ -85,7 +85,7 @@ namespace UnityEngine{
 			bool wake	= value && !activeSelf;
 			activeSelf	= value;
 			if (wake)
-				foreach (MonoBehaviour behaviour in behaviours.ToList())
+				foreach (MonoBehaviour behaviour in behaviours)
 					behaviour.Wake();
 		}
 	}
