@@ -28,8 +28,8 @@ public static class Program{
 	private static void Show(Scene scene){
 		foreach (string control in GUI.drawn)
 			Console.WriteLine("  [" + control + "]");
-		AH_AnimationHelper helper	= scene.helpers.Find(h => h.gameObject.activeSelf);
-		GameObject dome				= scene.domes.Find(d => d.activeSelf);
+		AH_AnimationHelper helper	= scene.active;
+		GameObject dome				= scene.activeDome;
 		Camera camera				= scene.demo.DemoCamera;
 		Console.WriteLine($"helicopter {helper.name}, dome {dome.name}");
 		Console.WriteLine($"engineOn {helper.engineOn}, targetRPM {helper.targetRPM:F3}, currentRPM {helper.currentRPM:F3}");

@@ -10,6 +10,14 @@ public class Scene{
 	public readonly List<AH_AnimationHelper>	helpers	= new List<AH_AnimationHelper>();
 	public readonly List<GameObject>			domes	= new List<GameObject>();
 
+	public AH_AnimationHelper active{
+		get { return helpers.Find(h => h.gameObject.activeSelf); }
+	}
+
+	public GameObject activeDome{
+		get { return domes.Find(d => d.activeSelf); }
+	}
+
 	// Only AH_Army and the Vietnam dome start active; the demo switches the others itself.
 	public Scene(){
 		Engine.Reset();

@@ -7,21 +7,13 @@ public class DemoTests{
 
 	private readonly Scene scene = new Scene();
 
-	private AH_AnimationHelper active{
-		get { return scene.helpers.Find(h => h.gameObject.activeSelf); }
-	}
-
-	private string activeDome{
-		get { return scene.domes.Find(d => d.activeSelf).name; }
-	}
-
 	[Fact]
 	public void SetupRunsTheFirstHelicopterWithAccelerationEverywhere(){
 		Scene.Run(1 / 60f);
 		Assert.All(scene.helpers, h => Assert.True(h.useAcceleration));
 		Assert.True(scene.helpers[0].engineOn);
-		Assert.Equal("AH_Desert", active.name);
-		Assert.Equal("DemoSphereDesert", activeDome);
+		Assert.Equal("AH_Desert", scene.active.name);
+		Assert.Equal("DemoSphereDesert", scene.activeDome.name);
 		Assert.False(scene.helpers[0].gameObject.activeSelf);
 	}
 
@@ -30,8 +22,8 @@ public class DemoTests{
 		scene.demo.DemoCamera = null;
 		Assert.Contains("set all required references", HelperTests.Run(1));
 		Assert.Empty(GUI.drawn);
-		Assert.Equal("AH_Army", active.name);
-		Assert.False(active.engineOn);
+		Assert.Equal("AH_Army", scene.active.name);
+		Assert.False(scene.active.engineOn);
 
 		Scene other = new Scene();
 		other.demo.AH_NASA = new GameObject("AH_NASA");
@@ -46,28 +38,28 @@ public class DemoTests{
 		Scene.Click(30, 240);
 		Scene.Run(3);
 		Scene.Click(30, 240);
-		AH_AnimationHelper previous = active;
+		AH_AnimationHelper previous = scene.active;
 		Scene.Click(425, 45);
 		Scene.Run(1 / 60f);
-		Assert.Equal("AH_MOBILE_Desert", active.name);
+		Assert.Equal("AH_MOBILE_Desert", scene.active.name);
 		Assert.False(previous.gameObject.activeSelf);
-		Assert.True(active.engineOn);
-		Assert.Equal(previous.currentRPM, active.currentRPM, 0.01f);
-		Assert.Equal(previous.gunAngleHorizontally, active.gunAngleHorizontally);
-		Assert.NotEqual(0, active.gunAngleHorizontally);
+		Assert.True(scene.active.engineOn);
+		Assert.Equal(previous.currentRPM, scene.active.currentRPM, 0.01f);
+		Assert.Equal(previous.gunAngleHorizontally, scene.active.gunAngleHorizontally);
+		Assert.NotEqual(0, scene.active.gunAngleHorizontally);
 
 		Scene.Click(675, 75);
 		Scene.Run(1 / 60f);
-		Assert.Equal("AH_MOBILE_NASA", active.name);
-		Assert.Equal("DemoSphereNYC", activeDome);
+		Assert.Equal("AH_MOBILE_NASA", scene.active.name);
+		Assert.Equal("DemoSphereNYC", scene.activeDome.name);
 		Scene.Click(690, 45);
 		Scene.Click(175, 75);
 		Scene.Run(1 / 60f);
-		Assert.Equal("AH_MOBILE_SIMPLE_ArmyCamo1", active.name);
-		Assert.Equal("DemoSphereVietnam", activeDome);
+		Assert.Equal("AH_MOBILE_SIMPLE_ArmyCamo1", scene.active.name);
+		Assert.Equal("DemoSphereVietnam", scene.activeDome.name);
 		Scene.Click(575, 75);
 		Scene.Run(1 / 60f);
-		Assert.Equal("DemoSphereAlaska", activeDome);
+		Assert.Equal("DemoSphereAlaska", scene.activeDome.name);
 		Assert.Single(scene.helpers, h => h.gameObject.activeSelf);
 		Assert.Single(scene.domes, d => d.activeSelf);
 	}
@@ -82,22 +74,22 @@ public class DemoTests{
 		Scene.Click(30, 180);
 		Scene.Click(30, 210);
 		Scene.Run(0.5f);
-		Assert.Equal(0.5f, active.targetRPM, 0.01f);
-		Assert.Equal(100, active.pilotWindow.localEulerAngles.z);
-		Assert.Equal(300, active.gunnerWindow.localEulerAngles.z);
+		Assert.Equal(0.5f, scene.active.targetRPM, 0.01f);
+		Assert.Equal(100, scene.active.pilotWindow.localEulerAngles.z);
+		Assert.Equal(300, scene.active.gunnerWindow.localEulerAngles.z);
 		Scene.Click(30, 180);
 		Scene.Run(0.5f);
-		Assert.Equal(0, active.pilotWindow.localEulerAngles.z);
+		Assert.Equal(0, scene.active.pilotWindow.localEulerAngles.z);
 
 		Scene.Click(30, 240);
 		Scene.Run(1);
-		float pod = active.gunPod.localEulerAngles.y;
+		float pod = scene.active.gunPod.localEulerAngles.y;
 		Scene.Run(1);
-		Assert.NotEqual(pod, active.gunPod.localEulerAngles.y);
+		Assert.NotEqual(pod, scene.active.gunPod.localEulerAngles.y);
 
 		Scene.Click(30, 140);
 		Scene.Run(1 / 60f);
-		Assert.False(active.engineOn);
+		Assert.False(scene.active.engineOn);
 		Assert.DoesNotContain(GUI.drawn, control => control.StartsWith("Slider"));
 	}
 
@@ -117,12 +109,12 @@ public class DemoTests{
 		Transform cam		= scene.demo.DemoCamera.transform;
 		Vector3 position	= cam.position;
 		float fieldOfView	= scene.demo.DemoCamera.fieldOfView;
-		Vector3 tilt		= active.transform.localEulerAngles;
+		Vector3 tilt		= scene.active.transform.localEulerAngles;
 		Vector3 dome		= scene.domes[1].transform.localEulerAngles;
 		Scene.Run(2);
 		Assert.NotEqual(position, cam.position);
 		Assert.NotEqual(fieldOfView, scene.demo.DemoCamera.fieldOfView);
-		Assert.NotEqual(tilt, active.transform.localEulerAngles);
+		Assert.NotEqual(tilt, scene.active.transform.localEulerAngles);
 		Assert.NotEqual(dome, scene.domes[1].transform.localEulerAngles);
 
 		// A point ahead of the camera's parent, as far as the target, lies on the target.
@@ -143,9 +135,9 @@ public class DemoTests{
 
 		Scene.Click(30, 110);
 		position	= cam.position;
-		tilt		= active.transform.localEulerAngles;
+		tilt		= scene.active.transform.localEulerAngles;
 		Scene.Run(1);
 		Assert.Equal(position, cam.position);
-		Assert.Equal(tilt, active.transform.localEulerAngles);
+		Assert.Equal(tilt, scene.active.transform.localEulerAngles);
 	}
 }

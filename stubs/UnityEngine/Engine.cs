@@ -1,4 +1,5 @@
 // Plain stand-in for the Unity engine's player loop, which the example and the tests call in its place.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -16,21 +17,22 @@ namespace UnityEngine{
 			Time.deltaTime	= deltaTime;
 			Time.time		+= deltaTime;
 			List<MonoBehaviour> live = GameObject.all.Where(o => o.activeSelf).SelectMany(o => o.behaviours).ToList();
-			foreach (MonoBehaviour behaviour in live)
-				if (behaviour.gameObject.activeSelf)
-					behaviour.Wake();
-			foreach (MonoBehaviour behaviour in live)
-				if (behaviour.gameObject.activeSelf && !behaviour.started){
+			// Each step reaches only those still active, as one may switch another off.
+			void Each(Action<MonoBehaviour> step){
+				foreach (MonoBehaviour behaviour in live)
+					if (behaviour.gameObject.activeSelf)
+						step(behaviour);
+			}
+			Each(behaviour => behaviour.Wake());
+			Each(behaviour => {
+				if (!behaviour.started){
 					behaviour.started = true;
 					behaviour.Send("Start");
 				}
-			foreach (MonoBehaviour behaviour in live)
-				if (behaviour.gameObject.activeSelf)
-					behaviour.Send("Update");
+			});
+			Each(behaviour => behaviour.Send("Update"));
 			GUI.drawn.Clear();
-			foreach (MonoBehaviour behaviour in live)
-				if (behaviour.gameObject.activeSelf)
-					behaviour.Send("OnGUI");
+			Each(behaviour => behaviour.Send("OnGUI"));
 			GUI.click = null;
 		}
 
