@@ -273,7 +273,7 @@ void OnGUI(){
 	/// </summary>
 	public void ControlSetup(){
 		
-		if (AH_Army && AH_ArmyCamo1 && AH_ArmyCamo2 && AH_ArmyCamo3 && AH_Desert && AH_Arctic && AH_NASA && AH_MARINES && AH_MOBILE_Army && AH_MOBILE_ArmyCamo1 && AH_MOBILE_ArmyCamo2 && AH_MOBILE_ArmyCamo3 && AH_MOBILE_Desert && AH_MOBILE_Arctic && AH_MOBILE_NASA && AH_MOBILE_MARINES && AH_MOBILE_SIMPLE_Army && AH_MOBILE_SIMPLE_ArmyCamo1 && AH_MOBILE_SIMPLE_ArmyCamo2 && AH_MOBILE_SIMPLE_ArmyCamo3 && AH_MOBILE_SIMPLE_Desert && AH_MOBILE_SIMPLE_Arctic && AH_MOBILE_SIMPLE_NASA && AH_MOBILE_SIMPLE_MARINES && DemoCamera && LookTarget && DemoSphereVietnam && DemoSphereAlaska && DemoSphereDesert && DemoSphereNYC){
+		if (AH_Army && AH_ArmyCamo1 && AH_ArmyCamo2 && AH_ArmyCamo3 && AH_Desert && AH_Arctic && AH_NASA && AH_MARINES && AH_MOBILE_Army && AH_MOBILE_ArmyCamo1 && AH_MOBILE_ArmyCamo2 && AH_MOBILE_ArmyCamo3 && AH_MOBILE_Desert && AH_MOBILE_Arctic && AH_MOBILE_NASA && AH_MOBILE_MARINES && AH_MOBILE_SIMPLE_Army && AH_MOBILE_SIMPLE_ArmyCamo1 && AH_MOBILE_SIMPLE_ArmyCamo2 && AH_MOBILE_SIMPLE_ArmyCamo3 && AH_MOBILE_SIMPLE_Desert && AH_MOBILE_SIMPLE_Arctic && AH_MOBILE_SIMPLE_NASA && AH_MOBILE_SIMPLE_MARINES && DemoCamera && LookTarget && HelicoptersParent && DemoSphereVietnam && DemoSphereAlaska && DemoSphereDesert && DemoSphereNYC){
 			hSliderValue		= 0.845f;
 			DemoSphere			= DemoSphereVietnam;
 			

@@ -30,6 +30,10 @@ public class DemoTests{
 		Assert.Contains("attach and setup the script", HelperTests.Run(1));
 		Assert.Empty(GUI.drawn);
 		Assert.False(other.helpers[0].engineOn);
+
+		new Scene().demo.HelicoptersParent = null;
+		Assert.Contains("set all required references", HelperTests.Run(1));
+		Assert.Empty(GUI.drawn);
 	}
 
 	[Fact]
