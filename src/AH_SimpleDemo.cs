@@ -198,18 +198,18 @@ using UnityEngine;
 			// The outgoing helper's engine, rotor speed, door and gun state are copied before the
 			// reference is replaced. The new model then continues where the old one was instead of
 			// starting from rest.
-			HelicopterHelperScripts[(int)(Nr + PlatformNr*8)].engineOn 			= HelicopterHelperScript.engineOn;
-			HelicopterHelperScripts[(int)(Nr + PlatformNr*8)].targetRPM			= HelicopterHelperScript.targetRPM;
-			HelicopterHelperScripts[(int)(Nr + PlatformNr*8)].currentRPM		= HelicopterHelperScript.currentRPM;
-			HelicopterHelperScripts[(int)(Nr + PlatformNr*8)].gunAngleHorizontally			= HelicopterHelperScript.gunAngleHorizontally;
-			HelicopterHelperScripts[(int)(Nr + PlatformNr*8)].gunAngleVertically			= HelicopterHelperScript.gunAngleVertically;
-			HelicopterHelperScripts[(int)(Nr + PlatformNr*8)].openPilotWindow				= HelicopterHelperScript.openPilotWindow;
-			HelicopterHelperScripts[(int)(Nr + PlatformNr*8)].closePilotWindow				= HelicopterHelperScript.closePilotWindow;
-			HelicopterHelperScripts[(int)(Nr + PlatformNr*8)].openGunnerWindow				= HelicopterHelperScript.openGunnerWindow;
-			HelicopterHelperScripts[(int)(Nr + PlatformNr*8)].closeGunnerWindow				= HelicopterHelperScript.closeGunnerWindow;
+			HelicopterHelperScripts[Nr + PlatformNr*8].engineOn 			= HelicopterHelperScript.engineOn;
+			HelicopterHelperScripts[Nr + PlatformNr*8].targetRPM			= HelicopterHelperScript.targetRPM;
+			HelicopterHelperScripts[Nr + PlatformNr*8].currentRPM		= HelicopterHelperScript.currentRPM;
+			HelicopterHelperScripts[Nr + PlatformNr*8].gunAngleHorizontally			= HelicopterHelperScript.gunAngleHorizontally;
+			HelicopterHelperScripts[Nr + PlatformNr*8].gunAngleVertically			= HelicopterHelperScript.gunAngleVertically;
+			HelicopterHelperScripts[Nr + PlatformNr*8].openPilotWindow				= HelicopterHelperScript.openPilotWindow;
+			HelicopterHelperScripts[Nr + PlatformNr*8].closePilotWindow				= HelicopterHelperScript.closePilotWindow;
+			HelicopterHelperScripts[Nr + PlatformNr*8].openGunnerWindow				= HelicopterHelperScript.openGunnerWindow;
+			HelicopterHelperScripts[Nr + PlatformNr*8].closeGunnerWindow				= HelicopterHelperScript.closeGunnerWindow;
 			
 			HelicopterHelperScript.gameObject.SetActive(false);	
-			HelicopterHelperScript		= HelicopterHelperScripts[(int)(Nr + PlatformNr*8)];
+			HelicopterHelperScript		= HelicopterHelperScripts[Nr + PlatformNr*8];
 			HelicopterHelperScript.gameObject.SetActive(true);
 			
 			// AH1 must follow the active helicopter, because Update tilts it every frame.
